@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
-using IxmeNo.Events;
 using UnityEngine.SceneManagement;
 
 public class PlayerController : MonoBehaviour {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
-using JLabs.Animation;
 using JLabs.Enum;
 using JLabs.Utilities;
 using JLabs.Web;

@@ -1,0 +1,7 @@
+namespace JLabs.Enum {
+	public enum EPostAction {
+		OpenGame,
+		StartGame,
+		HighScore
+	}
+}
