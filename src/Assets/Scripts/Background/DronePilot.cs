@@ -54,7 +54,7 @@ public class DronePilot : MonoBehaviour {
 				if(velocityY>0){
 					velocityY=-1;
 				}
-				if(velocityY<0){
+				else if(velocityY<0){
 					velocityY=1;
 				}
 		}

@@ -89,7 +89,7 @@ public class GameController : MonoBehaviour {
 			SaveTimeandHeight();
 			Time.timeScale=0;
 			txtLevelComplete.gameObject.SetActive(true);
-			txtLevelComplete.text=string.Format("Level {0} Complete!",PlayerPrefs.GetInt("Level"));
+			txtLevelComplete.text=string.Format("Level {0} Complete!",PlayerPrefs.GetInt("Level",1));
 			_canvasController.OnShowWonPanel();
 			_hudScript.ShowGamFinishedText();
 		}
@@ -143,7 +143,8 @@ public class GameController : MonoBehaviour {
 	}
 
 	public System.TimeSpan GetBestTime(){
-		return new System.TimeSpan();
+		BestScore bs=_gameState.BestScores[_levelIndex];
+		return bs==null ? new System.TimeSpan() : bs.Time;
 	}
 
 
