@@ -126,6 +126,7 @@ public class JobTests : Session {
 
 	[Fact]
 	public void BackgroundDronesMoveWithFingerAndJoystick() {
+		Play("click Play", "hold 600", "click Home");
 		DronePilot pilot = Find<DronePilot>("DronePilot");
 		DroneController glider = Find<DroneController>("DroneController");
 		Rigidbody2D faller = Find<Rigidbody2D>("PlayerController");

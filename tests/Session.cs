@@ -18,7 +18,6 @@ public abstract class Session {
 	protected Session() {
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		Environment.SetEnvironmentVariable("WEB_SERVICES_URL", null);
-		Time.timeScale = 1;
 		Advertisement.ready = true;
 		Input.touches = new Touch[0];
 		Input.keysDown.Clear();

@@ -8,6 +8,7 @@ public class LevelController : MonoBehaviour {
 	public bool startAtFirstLevel=false;
 	// Use this for initialization
 	void Start () {
+		Time.timeScale=1;
 		if(startAtFirstLevel){
 			SetInitLevel();
 		}
