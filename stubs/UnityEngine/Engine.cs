@@ -62,15 +62,17 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void Advance(Routine r) {
-			if (r.owner == null || !r.steps.MoveNext()) {
+		internal static void StartRoutine(Routine r) {
+			_routines.Add(r);
+			Advance(r);
+		}
+
+		private static void Advance(Routine r) {
+			if (!r.steps.MoveNext()) {
 				_routines.Remove(r);
 				return;
 			}
 			r.wait = (r.steps.Current as WaitForSeconds)?._seconds ?? 0;
-			if (!_routines.Contains(r)) {
-				_routines.Add(r);
-			}
 		}
 
 		internal static void Clear() {

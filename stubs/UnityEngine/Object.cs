@@ -154,7 +154,7 @@ namespace UnityEngine {
 		internal bool _started;
 
 		public void StartCoroutine(IEnumerator routine) {
-			Engine.Advance(new Engine.Routine { owner = this, steps = routine });
+			Engine.StartRoutine(new Engine.Routine { owner = this, steps = routine });
 		}
 
 		internal void Call(string method, params object[] args) {
