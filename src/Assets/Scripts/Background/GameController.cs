@@ -74,8 +74,8 @@ public class GameController : MonoBehaviour {
 			}
 		}
 		
-		if(highestDistance>=100){
-			highestDistance=100;
+		if(highestDistance>=targetDistance){
+			highestDistance=targetDistance;
 			levelComplete=true;
 			OnStopTimer ();
 		}
@@ -108,7 +108,7 @@ public class GameController : MonoBehaviour {
 
 	private void ProcessTimer(){
 		if(timerStarted){
-			_elapsedTime = (System.DateTime.Now-_startTime);
+			_elapsedTime = System.DateTime.Now-_startTime;
 			_recordedTime=_elapsedTime;
 		}
 		txtTime.text=string.Format("{0}:{1}.{2}",_recordedTime.Minutes.ToString("00"),_recordedTime.Seconds.ToString("00"),_recordedTime.Milliseconds.ToString("00").Substring(0,2));
@@ -116,7 +116,7 @@ public class GameController : MonoBehaviour {
 	}
 
 	private void StartTimer(){
-		_startTime=(System.DateTime.Now);
+		_startTime=System.DateTime.Now;
 	}
 	
 	public int GetHealth(){
@@ -137,7 +137,7 @@ public class GameController : MonoBehaviour {
 	public void OnStopTimer(){
 		SaveTimeandHeight();
 		timerStarted=false;
-		_elapsedTime = (System.DateTime.Now-_startTime);
+		_elapsedTime = System.DateTime.Now-_startTime;
 		BestScore bs=_gameState.BestScores[_levelIndex];
 		txtBestResult.text=string.Format("{0:n2}m \n(in {1}m {2}.{3}s)",bs.Height,bs.Time.Minutes.ToString("00"),bs.Time.Seconds.ToString("00"),bs.Time.Milliseconds.ToString("00").Substring(0,2));
 	}
