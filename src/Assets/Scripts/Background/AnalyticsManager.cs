@@ -37,8 +37,7 @@ public class AnalyticsManager{
 
 	private void SendAnalyticData(AnalyticsEvents ae){
 		if(enableAnalytics){
-			string strEvent=ae.ToString();
-			AnalyticsResult result=Analytics.CustomEvent(strEvent, _dic);
+			AnalyticsResult result=Analytics.CustomEvent(ae.ToString(), _dic);
 			if(result == AnalyticsResult.TooManyRequests){
 			}
 			if(result == AnalyticsResult.InvalidData) {

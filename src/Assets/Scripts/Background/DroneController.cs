@@ -31,10 +31,8 @@ public class DroneController : MonoBehaviour {
 			velocityX+=speed;
 		}
 		
-		float yPos=this.gameObject.transform.position.y;
-		float newYPos=yPos + Time.deltaTime*speedY;
 		_playerPos.x=this.gameObject.transform.position.x + Time.deltaTime*velocityX;
-		_playerPos.y=newYPos;
+		_playerPos.y=this.gameObject.transform.position.y + Time.deltaTime*speedY;
 		this.gameObject.transform.position=_playerPos;
 		
 	}

@@ -97,7 +97,7 @@ public class InputController {
 	{
 		bool returnValue=false;
 		foreach(Touch touch in Input.touches) {
-			if ((touch.phase ==TouchPhase.Began)) {
+			if (touch.phase ==TouchPhase.Began) {
 				_touchPosition = touch.position;
 			}
 		}
@@ -129,7 +129,7 @@ public class InputController {
 		bool returnValue=false;
 		touchPosition=_screenTouchPos;
 		foreach(Touch touch in Input.touches) {
-			if ((touch.phase ==TouchPhase.Began)||(touch.phase==TouchPhase.Moved)) {
+			if (touch.phase ==TouchPhase.Began||touch.phase==TouchPhase.Moved) {
 				returnValue=true;
 				TouchIsInProgress=true;
 				touchPosition= touch.position;
